@@ -1,0 +1,18 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class ParticleHit : MonoBehaviour
+{
+	public virtual void LateUpdate()
+	{
+		Particle[] particles = particleEmitter.particles;
+		print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Particle", 1), "energy is"), particles[0].energy));
+		// Energy above maxEnergy is read as the particle having reached a surface.
+		if (particles[0].energy > particleEmitter.maxEnergy)
+		{
+			print("Hit Surface.");
+		}
+	}
+}

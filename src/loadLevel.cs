@@ -1,0 +1,60 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class loadLevel : MonoBehaviour
+{
+	public string levelName;
+
+	public divideAndExplosive divideScript;
+
+	private float timer;
+
+	private bool justOnce2;
+
+	public bool justOnce;
+
+	public loadLevel()
+	{
+		levelName = "hardLove";
+	}
+
+	public virtual void Start()
+	{
+		if (divideScript == null)
+		{
+			divideScript = gameObject.GetComponent(typeof(divideAndExplosive)) as divideAndExplosive;
+		}
+		// Checks for the cut every 0.1 seconds rather than every frame.
+		InvokeRepeating("Updates", 0.1f, 0.1f);
+	}
+
+	public virtual void Updates()
+	{
+		bool isTrue = true;
+		if (divideScript.cutted == isTrue && !justOnce)
+		{
+			// "pause" only resets the time scale and loads no scene.
+			if (levelName == "pause")
+			{
+				Time.timeScale = 2f;
+				return;
+			}
+			if (!justOnce2)
+			{
+				// The scene loads about 0.5 seconds after the cut; justOnce stops a second load.
+				timer = Time.time + 0.5f;
+				justOnce2 = true;
+			}
+			if (!(timer > Time.time))
+			{
+				Application.LoadLevel(levelName);
+				justOnce = true;
+			}
+		}
+	}
+
+	public virtual void Update()
+	{
+	}
+}

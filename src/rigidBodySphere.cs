@@ -1,0 +1,39 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class rigidBodySphere : MonoBehaviour
+{
+	private float force;
+
+	public float forcemin;
+
+	public float forcemax;
+
+	public rigidBodySphere()
+	{
+		force = 3000f;
+		forcemin = 3000f;
+		forcemax = 3000f;
+	}
+
+	public virtual void Start()
+	{
+		// forcemin and forcemax both default to 3000, so the force is fixed unless set.
+		force = (float)Random.Range(forcemin, forcemax);
+		gameObject.layer = 1;
+		// Adds up to 0.5% jitter: 3000 gives 2985 to 3015.
+		force = (float)Random.Range(force - force / 200f, force + force / 200f);
+		// Objects on layer 1 ignore each other, so launched shapes pass through one another.
+		Physics.IgnoreLayerCollision(1, 1);
+		GetComponent<Rigidbody>().AddForce(transform.up * force);
+		if (gameObject.name.Contains("bomb"))
+		{
+			((individualRotate)gameObject.transform.Find("BeerBottle").gameObject.GetComponent(typeof(individualRotate))).canRotate = true;
+		}
+		else
+		{
+			((divideAndExplosive)gameObject.GetComponent(typeof(divideAndExplosive))).inr.canRotate = true;
+		}
+	}
+}
