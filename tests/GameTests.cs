@@ -200,16 +200,18 @@ public class GameTests : Frames
 		Assert.Equal(3f, Engine.Components<divideAndExplosive>()[0].inr.transform.eulerAngles.y);
 		Play("hardLove");
 		divideAndExplosive love = Spawn(0, 0f, 0f).GetComponent<divideAndExplosive>();
-		Transform bottle = Spawn(1, 5f, 0f).transform.Find("BeerBottle");
+		Transform gift = love.transform.Find("giftBox"), bottle = Spawn(1, 5f, 0f).transform.Find("BeerBottle");
 		GameObject heart = Make<individualRotate>(typeof(Renderer)).gameObject;
 		heart.name = "Heart";
 		Run(3);
-		Assert.NotEqual(love.inr.originalScale, love.inr.transform.localScale);
+		Vector3 pulse = gift.localScale;
+		Run(1);
+		Assert.NotEqual(pulse, gift.localScale);
 		Assert.NotEqual(Quaternion.identity, bottle.rotation);
 		Assert.False(InScene(heart));
 		love.divide();
-		Vector3 pulse = love.inr.transform.localScale;
+		pulse = gift.localScale;
 		Run(1);
-		Assert.Equal(pulse, love.inr.transform.localScale);
+		Assert.Equal(pulse, gift.localScale);
 	}
 }
