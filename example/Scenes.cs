@@ -108,8 +108,9 @@ public static class Scenes
 		GameObject bomb = Make("bomb", 0f, 0f, typeof(Collider), typeof(Renderer), typeof(Rigidbody), typeof(AudioSource), typeof(rigidBodySphere));
 		bomb.tag = "cutble";
 		bomb.transform.localScale = love.transform.localScale;
-		Make("BeerBottle", 0f, 0f, typeof(individualRotate)).transform.parent = bomb.transform;
-		bomb.transform.Find("BeerBottle").GetComponent<individualRotate>().speed = 1f;
+		individualRotate bottle = Make("BeerBottle", 0f, 0f, typeof(individualRotate)).GetComponent<individualRotate>();
+		bottle.transform.parent = bomb.transform;
+		bottle.speed = 1f;
 		generator.LoveShapes = new[] { Engine.Prefab(love), Engine.Prefab(bomb) };
 	}
 }
