@@ -8,6 +8,10 @@ public class ParticleHit : MonoBehaviour
 	public virtual void LateUpdate()
 	{
 		Particle[] particles = particleEmitter.particles;
+		if (particles.Length == 0)
+		{
+			return;
+		}
 		print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Particle", 1), "energy is"), particles[0].energy));
 		// Energy above maxEnergy is read as the particle having reached a surface.
 		if (particles[0].energy > particleEmitter.maxEnergy)

@@ -65,7 +65,7 @@ public class divideAndExplosive : MonoBehaviour
 	public virtual void divide()
 	{
 		cutted = true;
-		Destroy(gameObject);
+		Destroy(gameObject, 2f);
 		Destroy(GetComponent<Rigidbody>());
 		inr.enabled = false;
 		isDown = true;

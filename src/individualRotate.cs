@@ -60,9 +60,9 @@ public class individualRotate : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shapes named with "Heart" are destroyed as soon as they become visible.
+	/// Shapes named with "Heart" are destroyed once they leave the view.
 	/// </summary>
-	public virtual void OnBecameVisible()
+	public virtual void OnBecameInvisible()
 	{
 		if (gameObject.name.Contains("Heart"))
 		{

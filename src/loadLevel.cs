@@ -37,7 +37,7 @@ public class loadLevel : MonoBehaviour
 			// "pause" only resets the time scale and loads no scene.
 			if (levelName == "pause")
 			{
-				Time.timeScale = 2f;
+				Time.timeScale = 1f;
 				return;
 			}
 			if (!justOnce2)

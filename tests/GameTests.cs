@@ -39,12 +39,13 @@ public class GameTests : Frames
 		Assert.Equal(1, Named("splash" + love.GetComponent<divideAndExplosive>().currentmaterial + "(Clone)"));
 		Assert.Equal(1, Named("particle(Clone)"));
 		Assert.Single(game.audioSource, s => s.audio.isPlaying);
-		Assert.False(InScene(love));
 		game.scoreMultiplayer = 3;
 		game.scoreCounter = 9;
 		Player.Touch(Spawn(0, 0f, 0f).transform.position);
 		Run(1);
 		Assert.Equal("12 (x3)", game.score.text);
+		Run(60);
+		Assert.False(InScene(love));
 	}
 
 	[Fact]
@@ -172,9 +173,9 @@ public class GameTests : Frames
 		Player.Touch(new Vector3());
 		Run(1);
 		game.enabled = false;
-		Time.timeScale = 1f;
+		Time.timeScale = 0.5f;
 		Run(60);
-		Assert.Equal((2f, "Tittle"), (Time.timeScale, Application.loadedLevelName));
+		Assert.Equal((1f, "Tittle"), (Time.timeScale, Application.loadedLevelName));
 	}
 
 	[Fact]
@@ -208,6 +209,9 @@ public class GameTests : Frames
 		Run(1);
 		Assert.NotEqual(pulse, gift.localScale);
 		Assert.NotEqual(Quaternion.identity, bottle.rotation);
+		Assert.True(InScene(heart));
+		heart.transform.position = new Vector3(0f, -100f, 0f);
+		Run(1);
 		Assert.False(InScene(heart));
 		love.divide();
 		pulse = gift.localScale;

@@ -200,6 +200,7 @@ public class ScriptTests : Frames
 		StringWriter output = new StringWriter();
 		TextWriter console = System.Console.Out;
 		System.Console.SetOut(output);
+		Run(1);
 		hit.particleEmitter.particles = new[] { new Particle { energy = 0.5f } };
 		Run(1);
 		hit.particleEmitter.particles = new[] { new Particle { energy = 2f } };
