@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -234,11 +233,11 @@ public class GameController : MonoBehaviour
 					scoreCounter += scoreMultiplayer;
 					if (scoreMultiplayer > 1)
 					{
-						score.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, scoreCounter), " (x"), scoreMultiplayer), ")");
+						score.text = scoreCounter + " (x" + scoreMultiplayer + ")";
 					}
 					else
 					{
-						score.text = RuntimeServices.op_Addition(string.Empty, scoreCounter);
+						score.text = scoreCounter.ToString();
 					}
 				}
 				divideAndExplosive divider = (divideAndExplosive)hit.collider.gameObject.GetComponent(typeof(divideAndExplosive));
@@ -276,7 +275,7 @@ public class GameController : MonoBehaviour
 	{
 		Instantiate(retryMenuObject);
 		scoreStatic.text = string.Empty;
-		score.text = RuntimeServices.op_Addition(string.Empty, scoreCounter);
+		score.text = scoreCounter.ToString();
 		cam.GetComponent<Camera>().audio.Stop();
 	}
 

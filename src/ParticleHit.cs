@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -12,7 +11,7 @@ public class ParticleHit : MonoBehaviour
 		{
 			return;
 		}
-		print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Particle", 1), "energy is"), particles[0].energy));
+		print("Particle" + 1 + "energy is" + particles[0].energy);
 		// Energy above maxEnergy is read as the particle having reached a surface.
 		if (particles[0].energy > particleEmitter.maxEnergy)
 		{
