@@ -99,7 +99,7 @@ public class GameController : MonoBehaviour
 		{
 			missDisplayerObject.GetComponent<GUITexture>().texture = missTex[missCount];
 			lastMissCount = missCount;
-			shakeGameObjectPosition shake = missDisplayerObject.AddComponent(typeof(shakeGameObjectPosition)) as shakeGameObjectPosition;
+			shakeGameObjectPosition shake = missDisplayerObject.AddComponent<shakeGameObjectPosition>();
 			shake.timeOut = 0.3f;
 			shake.shakeAmount = 2f;
 			audioMiss.Play();
@@ -216,7 +216,7 @@ public class GameController : MonoBehaviour
 						Vector3 gravity = Physics.gravity;
 						gravity.y = -8000f;
 						Physics.gravity = gravity;
-						cam.gameObject.AddComponent(typeof(shakeGameObjectPosition));
+						cam.gameObject.AddComponent<shakeGameObjectPosition>();
 						// The score text is stored with the scene name as its key.
 						PlayerPrefs.SetString(Application.loadedLevelName, score.text);
 						// The menu opens 2 seconds later, while the camera shake (2 seconds by
@@ -240,7 +240,7 @@ public class GameController : MonoBehaviour
 						score.text = scoreCounter.ToString();
 					}
 				}
-				divideAndExplosive divider = (divideAndExplosive)hit.collider.gameObject.GetComponent(typeof(divideAndExplosive));
+				divideAndExplosive divider = hit.collider.gameObject.GetComponent<divideAndExplosive>();
 				Destroy(hit.collider, 1f);
 				divider.divide();
 				audio.clip = audioShoot;
@@ -276,7 +276,7 @@ public class GameController : MonoBehaviour
 		Instantiate(retryMenuObject);
 		scoreStatic.text = string.Empty;
 		score.text = scoreCounter.ToString();
-		cam.GetComponent<Camera>().audio.Stop();
+		cam.audio.Stop();
 	}
 
 	public virtual void OnGUI()

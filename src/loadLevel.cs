@@ -23,7 +23,7 @@ public class loadLevel : MonoBehaviour
 	{
 		if (divideScript == null)
 		{
-			divideScript = gameObject.GetComponent(typeof(divideAndExplosive)) as divideAndExplosive;
+			divideScript = gameObject.GetComponent<divideAndExplosive>();
 		}
 		// Checks for the cut every 0.1 seconds rather than every frame.
 		InvokeRepeating("Updates", 0.1f, 0.1f);

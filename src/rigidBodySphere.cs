@@ -29,11 +29,11 @@ public class rigidBodySphere : MonoBehaviour
 		GetComponent<Rigidbody>().AddForce(transform.up * force);
 		if (gameObject.name.Contains("bomb"))
 		{
-			((individualRotate)gameObject.transform.Find("BeerBottle").gameObject.GetComponent(typeof(individualRotate))).canRotate = true;
+			transform.Find("BeerBottle").GetComponent<individualRotate>().canRotate = true;
 		}
 		else
 		{
-			((divideAndExplosive)gameObject.GetComponent(typeof(divideAndExplosive))).inr.canRotate = true;
+			GetComponent<divideAndExplosive>().inr.canRotate = true;
 		}
 	}
 }

@@ -139,11 +139,6 @@ namespace UnityEngine
 			return components.OfType<T>().FirstOrDefault();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return components.FirstOrDefault(type.IsInstanceOfType);
-		}
-
 		internal override void Remove()
 		{
 			base.Remove();
@@ -177,11 +172,6 @@ namespace UnityEngine
 		public T GetComponent<T>()
 		{
 			return gameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return gameObject.GetComponent(type);
 		}
 
 		internal override void Remove()
