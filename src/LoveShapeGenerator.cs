@@ -37,7 +37,7 @@ public class LoveShapeGenerator : MonoBehaviour
 	{
 		for (;;)
 		{
-			yield return StartCoroutine_Auto(CoUpdate());
+			yield return StartCoroutine(CoUpdate());
 		}
 	}
 

@@ -202,11 +202,11 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string methodName)
 		{
-			return StartCoroutine_Auto((IEnumerator)GetType().GetMethod(methodName, Engine.Methods).Invoke(this, null));
+			return StartCoroutine((IEnumerator)GetType().GetMethod(methodName, Engine.Methods).Invoke(this, null));
 		}
 
 		/// <summary>Runs the routine to its first yield now, then on in the frames that its yields name.</summary>
-		public Coroutine StartCoroutine_Auto(IEnumerator routine)
+		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			Coroutine c = new Coroutine { owner = this, routine = routine };
 			c.Resume();
