@@ -168,7 +168,7 @@ public class GameController : MonoBehaviour
 	public virtual Vector3 MousePoint(Vector3 mousePos)
 	{
 		Ray ray = cam.ScreenPointToRay(mousePos);
-		RaycastHit hit = default(RaycastHit);
+		RaycastHit hit;
 		Physics.Raycast(ray, out hit, 1500f);
 		Debug.DrawRay(ray.origin, ray.direction * 10f, Color.yellow);
 		// If the ray hits nothing, hit.point stays at the origin and the pointer moves there.
@@ -182,9 +182,8 @@ public class GameController : MonoBehaviour
 	public virtual Vector3 isLove(Vector3 mousePos)
 	{
 		Vector3 result = default(Vector3);
-		bool isTrue = true;
 		Ray ray = cam.ScreenPointToRay(mousePos);
-		RaycastHit hit = default(RaycastHit);
+		RaycastHit hit;
 		if (Physics.Raycast(ray, out hit, 1500f))
 		{
 			if (hit.collider.tag == "cutble")
@@ -202,7 +201,7 @@ public class GameController : MonoBehaviour
 					splash = Instantiate(splashEffect[(int)materialIndex], hit.point, Quaternion.identity) as GameObject;
 					particle = Instantiate(splashParticle, hit.point, Quaternion.identity) as GameObject;
 				}
-				else if (name.Contains("bomb") == isTrue)
+				else if (name.Contains("bomb"))
 				{
 					Destroy(hit.collider.gameObject);
 					if (!isPause)
@@ -255,9 +254,9 @@ public class GameController : MonoBehaviour
 					audioSourceNumber = 0;
 				}
 				audioSource[audioSourceNumber].audio.Play();
-				if (!isMenuLevel && !(name.Contains("Button") == isTrue))
+				if (!isMenuLevel && !name.Contains("Button"))
 				{
-					float angle = (float)Random.Range(Random.Range(0, 360), Random.Range(0, 360));
+					float angle = Random.Range(Random.Range(0, 360), Random.Range(0, 360));
 					if (splash != null)
 					{
 						splash.transform.Translate(0f, 0f, 100f);

@@ -58,7 +58,7 @@ public class LoveShapeGenerator : MonoBehaviour
 		}
 		// The spawner's z tilt varies the launch direction, because rigidBodySphere pushes along
 		// the spawned shape's up axis.
-		random = (float)Random.Range(randommin, randommax);
+		random = Random.Range(randommin, randommax);
 		thisTransform.eulerAngles = new Vector3(thisTransform.eulerAngles.x, thisTransform.eulerAngles.y, random);
 		love = Instantiate(LoveShapes[Random.Range(0, LoveShapes.Length)], transform.position, transform.rotation) as GameObject;
 		love.transform.parent = SlicedItemsParent.transform;

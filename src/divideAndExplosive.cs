@@ -42,7 +42,7 @@ public class divideAndExplosive : MonoBehaviour
 		trans = transform;
 		inr.enabled = true;
 		// Kept as a float but used as an index; GameController picks the splash with it.
-		currentmaterial = (float)Random.Range(0, TexArray.Length);
+		currentmaterial = Random.Range(0, TexArray.Length);
 		Material material = TexArray[(int)currentmaterial];
 		if (gameObject.name.Contains("love"))
 		{
@@ -71,25 +71,25 @@ public class divideAndExplosive : MonoBehaviour
 		isDown = true;
 		// Tilts between -0.2 and 0.2 become 0.2, e.g. -0.1 gives 0.2 while 0.35 stays; times speed
 		// 2 gives a spin of 0.4.
-		float tilt = (float)Random.Range(-0.5f, 0.5f);
-		if (!(tilt > 0.2f) && !(tilt < 0f))
+		float tilt = Random.Range(-0.5f, 0.5f);
+		if (tilt >= 0f && tilt <= 0.2f)
 		{
 			tilt = 0.2f;
 		}
-		if (!(tilt < -0.2f) && !(tilt > -0.01f))
+		if (tilt >= -0.2f && tilt <= -0.01f)
 		{
 			tilt = 0.2f;
 		}
-		vector = (float)Random.Range(-0.5f, 0.5f);
-		if (!(vector > 0.2f) && !(vector < 0f))
+		vector = Random.Range(-0.5f, 0.5f);
+		if (vector >= 0f && vector <= 0.2f)
 		{
 			vector = 0.2f;
 		}
-		if (!(vector < -0.2f) && !(vector > 0.01f))
+		if (vector >= -0.2f && vector <= 0.01f)
 		{
 			vector = 0.2f;
 		}
-		a = tilt * (float)speed;
+		a = tilt * speed;
 	}
 
 	public virtual void Update()

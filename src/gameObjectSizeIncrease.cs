@@ -22,6 +22,6 @@ public class gameObjectSizeIncrease : MonoBehaviour
 			scale = 1f;
 		}
 		transform.localScale = new Vector3(scale, scale, scale);
-		transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.Euler(0f, 0f, 0f), 5f);
+		transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.identity, 5f);
 	}
 }

@@ -23,18 +23,18 @@ public class individualRotate : MonoBehaviour
 	public virtual void Start()
 	{
 		trans = transform;
-		a = (float)Random.Range(-1.5f, 1.5f);
+		a = Random.Range(-1.5f, 1.5f);
 		// Values between -0.2 and 0.2 become 0.2 before scaling, e.g. 0.1 with speed 3 gives 0.6.
-		if (!(a > 0.2f) && !(a < 0f))
+		if (a >= 0f && a <= 0.2f)
 		{
 			a = 0.2f;
 		}
-		if (!(a < -0.2f) && !(a > -0.01f))
+		if (a >= -0.2f && a <= -0.01f)
 		{
 			a = 0.2f;
 		}
-		a *= (float)speed;
-		float scaleVariation = (float)Random.Range(0.1f, 0.3f);
+		a *= speed;
+		float scaleVariation = Random.Range(0.1f, 0.3f);
 		originalScale = trans.localScale;
 	}
 

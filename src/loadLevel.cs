@@ -31,8 +31,7 @@ public class loadLevel : MonoBehaviour
 
 	public virtual void Updates()
 	{
-		bool isTrue = true;
-		if (divideScript.cutted == isTrue && !justOnce)
+		if (divideScript.cutted && !justOnce)
 		{
 			// "pause" only resets the time scale and loads no scene.
 			if (levelName == "pause")
@@ -46,7 +45,7 @@ public class loadLevel : MonoBehaviour
 				timer = Time.time + 0.5f;
 				justOnce2 = true;
 			}
-			if (!(timer > Time.time))
+			if (timer <= Time.time)
 			{
 				Application.LoadLevel(levelName);
 				justOnce = true;

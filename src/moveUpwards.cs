@@ -24,19 +24,14 @@ public class moveUpwards : MonoBehaviour
 		transform.Translate(Vector3.up * speed * Time.deltaTime * 1000f * 2f);
 		// Fading and shrinking are per frame, not per second: at speed 0.1, alpha drops about
 		// 0.033 each frame.
-		float alpha = GetComponent<Renderer>().material.color.a - speed / 3f;
 		Color color = GetComponent<Renderer>().material.color;
-		color.a = alpha;
+		color.a -= speed / 3f;
 		GetComponent<Renderer>().material.color = color;
-		float scaleX = transform.localScale.x - speed;
 		Vector3 localScale = transform.localScale;
-		localScale.x = scaleX;
+		localScale.x -= speed;
+		localScale.y -= speed;
 		transform.localScale = localScale;
-		float scaleY = transform.localScale.y - speed;
-		Vector3 localScale2 = transform.localScale;
-		localScale2.y = scaleY;
-		transform.localScale = localScale2;
-		if (!(GetComponent<Renderer>().material.color.a > 0f))
+		if (GetComponent<Renderer>().material.color.a <= 0f)
 		{
 			Destroy(gameObject);
 		}

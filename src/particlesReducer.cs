@@ -11,7 +11,7 @@ public class particlesReducer : MonoBehaviour
 	public virtual void Start()
 	{
 		scale = transform.localScale.x;
-		float angle = (float)Random.Range(Random.Range(0, 360), Random.Range(0, 360));
+		float angle = Random.Range(Random.Range(0, 360), Random.Range(0, 360));
 		transform.Rotate(0f, 0f, angle);
 	}
 

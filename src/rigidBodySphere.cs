@@ -20,10 +20,10 @@ public class rigidBodySphere : MonoBehaviour
 	public virtual void Start()
 	{
 		// forcemin and forcemax both default to 3000, so the force is fixed unless set.
-		force = (float)Random.Range(forcemin, forcemax);
+		force = Random.Range(forcemin, forcemax);
 		gameObject.layer = 1;
 		// Adds up to 0.5% jitter: 3000 gives 2985 to 3015.
-		force = (float)Random.Range(force - force / 200f, force + force / 200f);
+		force = Random.Range(force - force / 200f, force + force / 200f);
 		// Objects on layer 1 ignore each other, so launched shapes pass through one another.
 		Physics.IgnoreLayerCollision(1, 1);
 		GetComponent<Rigidbody>().AddForce(transform.up * force);

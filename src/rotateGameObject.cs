@@ -11,6 +11,6 @@ public class rotateGameObject : MonoBehaviour
 	public virtual void Update()
 	{
 		// Turns axis x speed degrees per second, independent of frame rate.
-		transform.Rotate(axis * (float)speed * Time.deltaTime);
+		transform.Rotate(axis * speed * Time.deltaTime);
 	}
 }

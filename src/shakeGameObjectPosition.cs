@@ -38,7 +38,7 @@ public class shakeGameObjectPosition : MonoBehaviour
 		if (isShake)
 		{
 			// Offsets accumulate; originalPosition is restored when the shake ends.
-			transform.Translate(Random.Range(0f - shakeAmount, shakeAmount), Random.Range(0f - shakeAmount, shakeAmount), Random.Range(0f - shakeAmount, shakeAmount));
+			transform.Translate(Random.Range(-shakeAmount, shakeAmount), Random.Range(-shakeAmount, shakeAmount), Random.Range(-shakeAmount, shakeAmount));
 		}
 	}
 }
