@@ -128,7 +128,7 @@ public class GameController : MonoBehaviour
 				if (touchIndex == 0)
 				{
 					pointers[0].position = MousePoint(Input.touches[0].position);
-					isLove(Input.touches[0].position);
+					Slice(Input.touches[0].position);
 					Vector3 position = pointers[0].position;
 					// The pointer is pinned to one depth after being placed at the hit point.
 					position.z = -78.8f;
@@ -137,10 +137,10 @@ public class GameController : MonoBehaviour
 				else if (touchIndex == 1)
 				{
 					pointers[1].position = MousePoint(Input.touches[1].position);
-					isLove(Input.touches[1].position);
-					Vector3 position2 = pointers[1].position;
-					position2.z = -78.8f;
-					pointers[1].position = position2;
+					Slice(Input.touches[1].position);
+					Vector3 position = pointers[1].position;
+					position.z = -78.8f;
+					pointers[1].position = position;
 				}
 			}
 		}
@@ -179,7 +179,7 @@ public class GameController : MonoBehaviour
 	/// Slices the shape under a screen point. Retagging from "cutble" to "Finish" stops the same
 	/// shape being sliced twice. The returned vector is always zero.
 	/// </summary>
-	public virtual Vector3 isLove(Vector3 mousePos)
+	public virtual Vector3 Slice(Vector3 mousePos)
 	{
 		Vector3 result = default(Vector3);
 		Ray ray = cam.ScreenPointToRay(mousePos);

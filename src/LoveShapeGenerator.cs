@@ -17,7 +17,7 @@ public class LoveShapeGenerator : MonoBehaviour
 
 	public float randommax;
 
-	private float random;
+	private float tilt;
 
 	public Quaternion originalRotation;
 
@@ -58,8 +58,8 @@ public class LoveShapeGenerator : MonoBehaviour
 		}
 		// The spawner's z tilt varies the launch direction, because rigidBodySphere pushes along
 		// the spawned shape's up axis.
-		random = Random.Range(randommin, randommax);
-		thisTransform.eulerAngles = new Vector3(thisTransform.eulerAngles.x, thisTransform.eulerAngles.y, random);
+		tilt = Random.Range(randommin, randommax);
+		thisTransform.eulerAngles = new Vector3(thisTransform.eulerAngles.x, thisTransform.eulerAngles.y, tilt);
 		love = Instantiate(LoveShapes[Random.Range(0, LoveShapes.Length)], transform.position, transform.rotation) as GameObject;
 		love.transform.parent = SlicedItemsParent.transform;
 		love.audio.Play();

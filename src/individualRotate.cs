@@ -4,7 +4,7 @@ using UnityEngine;
 [Serializable]
 public class individualRotate : MonoBehaviour
 {
-	private float a;
+	private float spin;
 
 	public float speed;
 
@@ -23,17 +23,17 @@ public class individualRotate : MonoBehaviour
 	public virtual void Start()
 	{
 		trans = transform;
-		a = Random.Range(-1.5f, 1.5f);
+		spin = Random.Range(-1.5f, 1.5f);
 		// Values between -0.2 and 0.2 become 0.2 before scaling, e.g. 0.1 with speed 3 gives 0.6.
-		if (a >= 0f && a <= 0.2f)
+		if (spin >= 0f && spin <= 0.2f)
 		{
-			a = 0.2f;
+			spin = 0.2f;
 		}
-		if (a >= -0.2f && a <= -0.01f)
+		if (spin >= -0.2f && spin <= -0.01f)
 		{
-			a = 0.2f;
+			spin = 0.2f;
 		}
-		a *= speed;
+		spin *= speed;
 		float scaleVariation = Random.Range(0.1f, 0.3f);
 		originalScale = trans.localScale;
 	}
@@ -47,11 +47,11 @@ public class individualRotate : MonoBehaviour
 		scaleEffect += effectCounter;
 		if (gameObject.name.Contains("Heart") && canRotate)
 		{
-			trans.Rotate(a * 3f, a * 3f, a * 3f);
+			trans.Rotate(spin * 3f, spin * 3f, spin * 3f);
 		}
 		if (gameObject.name.Contains("Beer") && canRotate)
 		{
-			trans.Rotate(a, a, a);
+			trans.Rotate(spin, spin, spin);
 		}
 		if (Menu)
 		{

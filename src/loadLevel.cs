@@ -10,7 +10,7 @@ public class loadLevel : MonoBehaviour
 
 	private float timer;
 
-	private bool justOnce2;
+	private bool timerSet;
 
 	public bool justOnce;
 
@@ -39,11 +39,11 @@ public class loadLevel : MonoBehaviour
 				Time.timeScale = 1f;
 				return;
 			}
-			if (!justOnce2)
+			if (!timerSet)
 			{
 				// The scene loads about 0.5 seconds after the cut; justOnce stops a second load.
 				timer = Time.time + 0.5f;
-				justOnce2 = true;
+				timerSet = true;
 			}
 			if (timer <= Time.time)
 			{
