@@ -31,7 +31,7 @@ public class moveUpwards : MonoBehaviour
 		localScale.x -= speed;
 		localScale.y -= speed;
 		transform.localScale = localScale;
-		if (GetComponent<Renderer>().material.color.a <= 0f)
+		if (color.a <= 0f)
 		{
 			Destroy(gameObject);
 		}
